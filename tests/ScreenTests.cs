@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -88,5 +89,87 @@ public class ScreenTests : World
 		Press("Action");
 		Engine.Run(1);
 		Assert.Equal("sunrisescene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void FaderDarkensLoadsAtFullBlackClearsAndNLoadsTheNextScene()
+	{
+		Engine.Load("titlescene");
+		Engine.Step();
+		// Until the first load the fade to black takes 0.4 s, as at start-up.
+		typeof(Fader).GetField("fadelength", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0.4f);
+		Fader.LoadLevel("policescene");
+		Engine.Run(0.2f);
+		Assert.Equal(0.5f, GUI.color.a, 0.01f);
+		int frames = 10;
+		for (; frames < 30 && Application.loadedLevelName == "titlescene"; frames++) {
+			Engine.Step();
+		}
+		Assert.InRange(frames, 20, 21);
+		Assert.Equal("policescene", Application.loadedLevelName);
+		Assert.Equal(1, GUI.color.a);
+
+		Engine.Run(0.1f);
+		Assert.Equal(0.5f, GUI.color.a, 0.01f);
+		Engine.Run(0.12f);
+		GUI.color = Color.white;
+		Engine.Step();
+		Assert.Equal(Color.white, GUI.color);
+
+		Press(KeyCode.N);
+		Engine.Run(0.3f);
+		Assert.Equal("sunrisescene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EscapeFadesToTheTitleAndQuitsThereFTogglesFullscreenAndOneCopyLives()
+	{
+		EscTo.exists = false;
+		Engine.Load("titlescene");
+		Engine.Step();
+		Engine.Load("townscene");
+		Engine.Step();
+		Assert.Single(Object.FindObjectsOfType<EscTo>());
+
+		bool full = Screen.fullScreen;
+		Press(KeyCode.F);
+		Assert.Equal(!full, Screen.fullScreen);
+		Press(KeyCode.F);
+		Assert.Equal(full, Screen.fullScreen);
+
+		Press(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.Equal("titlescene", Application.loadedLevelName);
+		Assert.False(Engine.quit);
+		Press(KeyCode.Escape);
+		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void SunsetWalkingMovesFromTheAxesButNotWhileDialogueShows()
+	{
+		Engine.Load("morningscene");
+		Engine.Step();
+		Transform player = Find("Player").transform;
+		Input.SetAxis("Horizontal", 1);
+		Engine.Run(0.5f);
+		AssertAt(1, 0, player);
+
+		player.GetComponent<DialogueScript>().Say("%d3%");
+		Engine.Run(0.5f);
+		AssertAt(1, 0, player);
+		Press("Action");
+		Engine.Run(0.5f);
+		Assert.InRange(player.position.x, 2, 2.1f);
+	}
+
+	[Fact]
+	public void SunriseLoadsTheMorningAfterTenSeconds()
+	{
+		Engine.Load("sunrisescene");
+		Engine.Run(9.9f);
+		Assert.Equal("sunrisescene", Application.loadedLevelName);
+		Engine.Run(0.2f);
+		Assert.Equal("morningscene", Application.loadedLevelName);
 	}
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -168,6 +171,214 @@ public class TownTests : World
 		Assert.Equal(new[] { 0.0625f, 0.0625f, 0.7071f, 0 }, new[] { v.x, v.y, (float)System.Math.Round(v.z, 4), v.w });
 		v = Render(pixelated, "_PixelSize");
 		Assert.Equal(new[] { 4f, 6, 0, 0 }, new[] { v.x, v.y, v.z, v.w });
+	}
+
+	[Fact]
+	public void SelectorLabelShowsInsideActionTriggersOnceThenTheRingGrowsAndFadesAndTStartsTheFirstUntriggered()
+	{
+		SelectorActionable[] selectors = Object.FindObjectsOfType<SelectorActionable>();
+		Press(KeyCode.T);
+		Assert.Equal(new[] { true, false, false, false }, selectors.Select(s => s.triggered));
+		Engine.Run(3);
+
+		// The Leave selector's NextScene blips once for each Triggered it gets.
+		Transform player = Find("Player").transform;
+		GameObject leave = Find("Leave"), label = leave.transform.Cast<Transform>().First().gameObject;
+		List<AudioClip> played = Camera.main.GetComponent<AudioSource>().played;
+		player.position = new Vector3(0, -3, 0);
+		Engine.Step();
+		Assert.True(label.activeSelf);
+		player.position = Vector3.zero;
+		Engine.Step();
+		Assert.False(label.activeSelf);
+
+		player.position = new Vector3(0, -3, 0);
+		Engine.Step();
+		int blips = played.Count;
+		Press("Action");
+		Assert.Equal(blips + 1, played.Count);
+		Assert.InRange(leave.transform.localScale.x, 1.05f, 1.2f);
+		Engine.Run(0.5f);
+		Assert.InRange(leave.transform.localScale.x, 1.95f, 2.05f);
+		Assert.True(leave.GetComponent<SelectorActionable>().childSprite.GetComponent<SpriteRenderer>().color.a < 0.05f);
+		Assert.False(label.activeSelf);
+		Press("Action");
+		Assert.Equal(blips + 1, played.Count);
+	}
+
+	[Fact]
+	public void OneShotSelectorStartsOnTheFirstEntryAndIsGoneAboutScaletimeLater()
+	{
+		GameObject oneShot = Find("OneShot");
+		Engine.Run(2);
+		Assert.False(oneShot.GetComponent<SelectorActionableOneShot>().triggered);
+		Find("Player").transform.position = new Vector3(-3, -3, 0);
+		Engine.Run(0.9f);
+		Assert.True(oneShot.GetComponent<SelectorActionableOneShot>().triggered);
+		Engine.Run(0.2f);
+		Assert.False(oneShot);
+	}
+
+	[Fact]
+	public void SprayPaintPlaysOnThePlayerSwapsTheWallAfterWaitspawnAndCountsOnce()
+	{
+		PlayAnimation spray = Find("Spray").GetComponent<PlayAnimation>();
+		spray.SendMessage("Triggered");
+		Assert.Equal("spraypaint", Find("Player").GetComponent<Animator>().state);
+		Assert.False(spray.toDisable.activeSelf);
+		Engine.Run(0.2f);
+		Assert.False(spray.toEnable.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(spray.toEnable.activeSelf);
+		Assert.Equal(1, TrackTriggers.Count());
+
+		spray.SendMessage("Triggered");
+		Engine.Run(0.5f);
+		Assert.Equal(1, TrackTriggers.Count());
+	}
+
+	[Fact]
+	public void CountsUnlockTheTriggerGroupsTurnThePlayerToParticlesAndTickTheClock()
+	{
+		TrackTriggers tracker = Find("TrackTriggers").GetComponent<TrackTriggers>();
+		GameObject player = Find("Player");
+		Transform hour = Find("hour").transform, minute = Find("minute").transform;
+		for (int count = 1; count <= 61; count++) {
+			TrackTriggers.Increment();
+			Assert.Equal(count >= 6, tracker.triggers2.activeSelf);
+			Assert.Equal(count >= 38, tracker.triggers3[0].activeSelf);
+			Assert.Equal(count >= 61, tracker.triggers4.activeSelf);
+			Assert.Equal(count >= 38, player.GetComponent<PlayerControl2D>().ps.gameObject.activeSelf);
+			Assert.Equal(count < 38, player.GetComponent<SpriteRenderer>().enabled);
+			// The minute hand has gone round once at count 61.
+			if (count < 61) {
+				Assert.Equal(60 * Degrees(hour.rotation), Degrees(minute.rotation), 0.01);
+			}
+		}
+		Assert.Equal(-6, Degrees(hour.rotation), 0.01);
+	}
+
+	[Fact]
+	public void LeavingHidesThePlayerAtTheChurchSlowsTheCameraAndFadesToThePolice()
+	{
+		GameObject player = Find("Player");
+		CameraFollow follow = Camera.main.GetComponent<CameraFollow>();
+		float speed = follow.speed;
+		Find("Leave").SendMessage("Triggered");
+		Assert.False(player.GetComponent<PlayerControl2D>().enabled);
+		Engine.Run(1.1f);
+		Assert.False(player.activeSelf);
+		AssertAt(0, -8, player.transform);
+		Assert.Equal(speed / 2, follow.speed);
+		Engine.Run(6.8f);
+		Assert.Equal("townscene", Application.loadedLevelName);
+		Engine.Run(0.6f);
+		Assert.Equal("policescene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void BlipsPlayOnTheMainCameraAndTheBikeRingsForThePlayerOnlyBeforePhaseTwo()
+	{
+		List<AudioClip> played = Camera.main.GetComponent<AudioSource>().played;
+		SoundPlayer.PlayBlip(3);
+		Assert.Equal(new[] { "blip3" }, played.Select(c => c.name));
+
+		Transform player = Find("Player").transform;
+		player.position = new Vector3(3, 3, 0);
+		Engine.Step();
+		Assert.Equal(new[] { "blip3", "blip2" }, played.Select(c => c.name));
+		player.position = Vector3.zero;
+		new GameObject("Shadow").AddComponent<Collider2D>().transform.position = new Vector3(3, 3, 0);
+		Engine.Step();
+		for (int i = 0; i < 38; i++) {
+			TrackTriggers.Increment();
+		}
+		player.position = new Vector3(3, 3, 0);
+		Engine.Step();
+		Assert.Equal(2, played.Count);
+	}
+
+	[Fact]
+	public void MetronomeClicksEachBeatTheSameInBothChannelsAndSofterOnAccents()
+	{
+		// Unity's mixer hands the filter an interleaved stereo buffer, here 2 s of silence.
+		var data = new float[2 * 96000];
+		Taala taala = Find("Metronome").GetComponent<Taala>();
+		typeof(Taala).GetMethod("OnAudioFilterRead", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(taala, new object[] { data, 2 });
+
+		// A click starts where sound follows at least 1000 silent samples.
+		var onsets = new List<int>();
+		var peaks = new List<float>();
+		int last = -1000;
+		for (int n = 0; n < data.Length / 2; n++) {
+			Assert.Equal(data[2 * n], data[2 * n + 1]);
+			float v = Mathf.Abs(data[2 * n]);
+			if (v < 1e-6f) {
+				continue;
+			}
+			if (n - last >= 1000) {
+				onsets.Add(n);
+				peaks.Add(0);
+			}
+			peaks[peaks.Count - 1] = System.Math.Max(peaks[peaks.Count - 1], v);
+			last = n;
+		}
+		// Start ran a frame before this buffer, so the first beat sounds at once and the next early.
+		Assert.Equal(5, onsets.Count);
+		for (int i = 2; i < onsets.Count; i++) {
+			Assert.InRange(onsets[i] - onsets[i - 1], 20570, 20572);
+		}
+		// The first beat wraps both accent cycles, the fifth the four-beat one.
+		Assert.True(peaks[0] < peaks[4] && peaks[4] < peaks.Skip(1).Take(3).Min());
+	}
+
+	[Fact]
+	public void DecorationsAnimatePulseTurnTakeDepthFromTheirLowestEdgeAndTintThePlayer()
+	{
+		Transform flag = Find("Flag").transform;
+		var shown = new List<string>();
+		Engine.Run(0.1f);
+		for (int i = 0; i < 4; i++) {
+			shown.Add(string.Join(",", flag.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)));
+			Engine.Run(0.2f);
+		}
+		Assert.Equal(new[] { "Frame0", "Frame1", "Frame2", "Frame0" }, shown);
+
+		Transform rotor = Find("Rotor").transform;
+		double angle = Degrees(rotor.rotation);
+		Engine.Run(1);
+		Assert.Equal(angle + 30, Degrees(rotor.rotation), 0.01);
+
+		// The sign's size drifts each frame; a random reset sets its brightness from the new size.
+		TextMesh sign = Find("Sign").GetComponent<TextMesh>();
+		float scale = sign.transform.localScale.x;
+		Engine.Step();
+		Assert.NotEqual(scale, sign.transform.localScale.x);
+		Color before = sign.color;
+		for (int i = 0; i < 30 && sign.color.Equals(before); i++) {
+			Engine.Step();
+		}
+		Assert.NotEqual(before, sign.color);
+		Assert.Equal((0.4f - Mathf.Abs(1 - sign.transform.localScale.x)) / 0.4f, sign.color.r, 0.001);
+
+		Transform tree = Find("Tree").transform, cat = Find("Cat").transform;
+		Assert.Null(tree.GetComponent<SetZ>());
+		Assert.Equal(1, tree.position.z);
+		Assert.Equal(-2.5f, cat.position.z);
+		tree.position = new Vector3(-6, 4, 1);
+		cat.position = new Vector3(-6, 1, 0);
+		Engine.Step();
+		Assert.Equal(1, tree.position.z);
+		Assert.Equal(0.5f, cat.position.z);
+
+		Find("Player").transform.position = new Vector3(3, -3, 0);
+		Engine.Step();
+		Assert.Equal(Color.yellow, Find("Player").GetComponent<SpriteRenderer>().color);
+	}
+
+	static double Degrees(Quaternion q)
+	{
+		return 2 * System.Math.Atan2(q.z, q.w) * 180 / System.Math.PI;
 	}
 
 	// The stand-in renderer calls no OnRenderImage, so the test plays the camera's part.

@@ -58,8 +58,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
+		// The clips played, oldest first; nothing is heard.
+		public readonly List<AudioClip> played = new List<AudioClip>();
 
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { played.Add(clip); }
 	}
 
 	public class Animator : Behaviour
