@@ -65,8 +65,8 @@ public class Fader : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.N)) {
             int i = SceneManager.GetActiveScene().buildIndex;
             i++;
-            // Uses editor-only build settings, so this key works only inside the editor.
-            string[] stuff = UnityEditor.EditorBuildSettings.scenes[i].path.Split(new char[] { '/' });
+            // The scene's path from the build settings, which a player build has too.
+            string[] stuff = SceneUtility.GetScenePathByBuildIndex(i).Split(new char[] { '/' });
             string lastone = stuff[stuff.Length - 1];
             string sceneName = lastone.Split(new char[] { '.' })[0];
 

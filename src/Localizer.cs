@@ -28,7 +28,7 @@ public class Localizer : MonoBehaviour
 
         TextAsset data = Resources.Load("translation") as TextAsset;
         string all = data.text;
-        string[] lines = all.Split(new char[] {'\n'});
+        string[] lines = all.Split(new char[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
         dictionary = new Dictionary<string,string[]>();
         // Skips the header row; each line is key, then one column per language.
         for(int i = 1; i < lines.Length; i++) {
@@ -76,6 +76,12 @@ public class Localizer : MonoBehaviour
             // Runs only when text or language changed, so already translated text is left alone.
             if (tm.text != lastSet || lang != lastLang) {
                 Debug.Log(lang);
+                // Like UI text below, keeps its last untranslated form for a language switch.
+                if (tm.text != lastSet) {
+                    cachedlast = tm.text;
+                } else if (lang != lastLang) {
+                    tm.text = cachedlast;
+                }
                 tm.text = DoReplace(tm.text);
                 lastSet = tm.text;
                 lastLang = lang;
@@ -90,7 +96,7 @@ public class Localizer : MonoBehaviour
 
                 // UI text keeps its last untranslated form so it can be translated again on a
                 // language switch.
-                if (txt.text.IndexOf("%") >= 0) {
+                if (txt.text != lastSet) {
                     cachedlast = txt.text;
                 } else if (lang != lastLang) {
                     txt.text = cachedlast;

@@ -76,6 +76,7 @@ public class SpriteLeave : MonoBehaviour
 				if (anim != null)
 				{
 					anim.StopPlayback();
+					anim.enabled = false;
 				}
 			}
 
@@ -86,6 +87,7 @@ public class SpriteLeave : MonoBehaviour
 				if (anim != null)
 				{
 					anim.StopPlayback();
+					anim.enabled = false;
 				}
 			}
 		}

@@ -56,6 +56,8 @@ public class ScreenTests : World
 		ui.text = "%language%";
 		ui.gameObject.AddComponent<Localizer>().fonts = fonts;
 		PlayerPrefs.SetInt("lang", 2);
+		// The resource ends with a newline, as a saved text file does; that empty line is no key.
+		Assert.EndsWith("\n", ((TextAsset)Resources.Load("translation")).text);
 		Engine.Step();
 		Assert.Equal("Spielen Beenden", mesh.text);
 		Assert.Same(fonts[2].material, mesh.GetComponent<MeshRenderer>().material);
