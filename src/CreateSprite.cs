@@ -93,14 +93,12 @@ public class CreateSprite : MonoBehaviour
         player.SetActive(false);
 
         yield return new WaitForSeconds(waitTime);
-        Vector3 p = PlayerControl2D.initpos;
-        GameObject t = PlayerPrefab.playerPrefab;
         // A player is also rebuilt at the start position once 37 triggers are counted, even when
         // respawnplayer is off.
         if (respawnplayer || TrackTriggers.Count() == 37) { //if at the end, respawn (for encore)
             // Destroyed immediately so the Find by name cannot return the old object next frame.
             GameObject.DestroyImmediate(player);
-            player = (GameObject)Instantiate(t, p, Quaternion.identity);
+            player = Instantiate(PlayerPrefab.playerPrefab, PlayerControl2D.initpos, Quaternion.identity);
             player.name = "Player";
             player.SetActive(true);
 

@@ -20,8 +20,6 @@ public class PlayerControl2DSunset : MonoBehaviour
 		a = GetComponent<Animator>();
 		rb2d = GetComponent<Rigidbody2D>();
 		cc2d = GetComponent<CapsuleCollider2D>();
-
-		var aabb = FindObjectsOfType<GameObject>();
 	}
 
 	void FixedUpdate()
