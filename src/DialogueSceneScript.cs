@@ -73,10 +73,10 @@ public class DialogueSceneScript : MonoBehaviour {
             dialogue[1] = "%d1b%";
         }
 
-        StartCoroutine("DoStuff");
+        StartCoroutine("PlayDialogue");
 	}
 
-    IEnumerator DoStuff()
+    IEnumerator PlayDialogue()
     {
         // Input is not read until 7 seconds have passed.
         yield return new WaitForSeconds(7);

@@ -66,9 +66,9 @@ public class Fader : MonoBehaviour
             int i = SceneManager.GetActiveScene().buildIndex;
             i++;
             // The scene's path from the build settings, which a player build has too.
-            string[] stuff = SceneUtility.GetScenePathByBuildIndex(i).Split(new char[] { '/' });
-            string lastone = stuff[stuff.Length - 1];
-            string sceneName = lastone.Split(new char[] { '.' })[0];
+            string[] pathParts = SceneUtility.GetScenePathByBuildIndex(i).Split(new char[] { '/' });
+            string fileName = pathParts[pathParts.Length - 1];
+            string sceneName = fileName.Split(new char[] { '.' })[0];
 
             Fader.LoadLevel(sceneName);
         }

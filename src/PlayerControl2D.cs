@@ -95,10 +95,10 @@ public class PlayerControl2D : MonoBehaviour
         //clocktower audio attenuation
         float value;
 
-        Vector2 temp1 = new Vector2(transform.position.x, transform.position.y); //ignore z!
-        Vector2 temp2 = new Vector2(clocktower.transform.position.x, clocktower.transform.position.y);
+        Vector2 playerPosition = new Vector2(transform.position.x, transform.position.y); //ignore z!
+        Vector2 clocktowerPosition = new Vector2(clocktower.transform.position.x, clocktower.transform.position.y);
 
-        float distance = Vector2.Distance(temp1, temp2);
+        float distance = Vector2.Distance(playerPosition, clocktowerPosition);
 
         // Linear falloff: full volume inside min and silent beyond max. For example, with min 2,
         // max 10 and distance 6, the volume is 0.5. If min equals max the division is by zero.
